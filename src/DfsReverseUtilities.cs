@@ -1,5 +1,4 @@
 using DHI.Generic.MikeZero.DFS;
-using DHI.Generic.MikeZero.EUM;
 using System;
 using System.Collections.Generic;
 using System.IO;
