@@ -46,8 +46,6 @@ public class BatchTests : IDisposable
     [Fact]
     public void BatchModeFailsWithoutItemsSection()
     {
-        string input = Path.Combine(_folder, "flow.dfs1");
-        File.WriteAllText(input, FormTests.Input);
         string pfs = Path.Combine(_folder, "run.pfs");
         File.WriteAllText(pfs, "[DfsReverse]\n   Input_file_name_dfs = |flow.dfs1|\n   Output_file_name_dfs = |out.dfs1|\nEndSect  // DfsReverse\n");
 
