@@ -5,6 +5,7 @@ using System.IO;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Diagnostics;
+using System.Threading;
 
 namespace DfsReverse
 {
@@ -20,6 +21,7 @@ namespace DfsReverse
         private DataClass _dataClass;
         private ToolStripProgressBar _progressBar;
         private ToolStripLabel _progressLabel;
+        private SynchronizationContext _uiContext;
 
         /// <summary>
         /// Builds the list shown for selection, one entry per file item, numbered from 1, with each
@@ -51,6 +53,16 @@ namespace DfsReverse
             _progressBar.Minimum = 0;
             _progressBar.Maximum = 100;
             _progressLabel = progressLabel;
+            _uiContext = SynchronizationContext.Current;
+        }
+
+        /// <summary>
+        /// The worker thread may not touch the label, so the text is posted to the UI thread that
+        /// called Init.
+        /// </summary>
+        private void SetProgressLabel(string text)
+        {
+            _uiContext.Post(state => _progressLabel.Text = (string)state, text);
         }
 
         public bool ProcessBackTrack(DataClass dataClass, string[] args)
@@ -78,79 +90,81 @@ namespace DfsReverse
             outputDfsUtilities = dfsUtilities.Clone();
             outputDfsUtilities.WriteToFile(dataClass.outputFileName);
 
-            // Every step of every selected item is held in memory before anything is written, so
-            // memory grows with steps times items times values.
-            List<List<float[]>> dfsData = new List<List<float[]>>();
-            List<List<float[]>> dfsDataMultiple = new List<List<float[]>>();
-            ProcessLog = "Number of items. " + _dataClass.itemNumberList.Count;
-            _logger.Log(ProcessLog);
-
-            float[] dfsDataTemp;
-            double dfsTime;
-            for (int nStep = 0; nStep < dfsUtilities.tAxis_nTSteps; nStep++)
+            try
             {
-                List<float[]> dynItemData = new List<float[]>();
-                for (int nItem = 0; nItem < dataClass.itemNumberList.Count; nItem++)
-                {
-                    // itemNumberList holds item numbers as passed to ReadDynData; ReadItems
-                    // numbers items from 1.
-                    dfsUtilities.ReadDynData(nStep, dataClass.itemNumberList[nItem], out dfsDataTemp, out dfsTime);
-                    dynItemData.Add(dfsDataTemp);
-                }
-                dfsData.Add(dynItemData);
-            }
-            ProcessLog = "Aggregating data.";
-            _logger.Log(ProcessLog);
-            // This is the same list object as dfsData, not a copy, so the scaling below overwrites
-            // the values read from the input in place.
-            dfsDataMultiple = dfsData;
-            for (int nMultiple = 0; nMultiple < _dataClass.itemNumberList.Count; nMultiple++)
-            {
-                // Names come from the first items of the file by position, not from the selected
-                // item numbers, so the logged name can differ from the item actually scaled.
-                ProcessLog = "Item name: " + dfsUtilities.Items[nMultiple].Name + ", multiplier: " + _dataClass.multiplierList[nMultiple].ToString();
+                // Every step of every selected item is held in memory before anything is written, so
+                // memory grows with steps times items times values.
+                List<List<float[]>> dfsData = new List<List<float[]>>();
+                List<List<float[]>> dfsDataMultiple = new List<List<float[]>>();
+                ProcessLog = "Number of items. " + _dataClass.itemNumberList.Count;
                 _logger.Log(ProcessLog);
-            }
 
-            for (int nStep = 0; nStep < dfsUtilities.tAxis_nTSteps; nStep++)
-            {
-                for (int nItem = 0; nItem < _dataClass.itemNumberList.Count; nItem++)
+                float[] dfsDataTemp;
+                double dfsTime;
+                for (int nStep = 0; nStep < dfsUtilities.tAxis_nTSteps; nStep++)
                 {
-                    for (int nValue = 0; nValue < dfsDataMultiple[nStep][nItem].Length; nValue++)
+                    List<float[]> dynItemData = new List<float[]>();
+                    for (int nItem = 0; nItem < dataClass.itemNumberList.Count; nItem++)
                     {
-                        // Values equal to the file's delete value are left as they are, so missing
-                        // data stays missing instead of becoming a scaled number.
-                        if (dfsDataMultiple[nStep][nItem][nValue] != dfsUtilities.delVal)
+                        // itemNumberList holds item numbers as passed to ReadDynData; ReadItems
+                        // numbers items from 1.
+                        dfsUtilities.ReadDynData(nStep, dataClass.itemNumberList[nItem], out dfsDataTemp, out dfsTime);
+                        dynItemData.Add(dfsDataTemp);
+                    }
+                    dfsData.Add(dynItemData);
+                }
+                ProcessLog = "Aggregating data.";
+                _logger.Log(ProcessLog);
+                // This is the same list object as dfsData, not a copy, so the scaling below overwrites
+                // the values read from the input in place.
+                dfsDataMultiple = dfsData;
+                for (int nMultiple = 0; nMultiple < _dataClass.itemNumberList.Count; nMultiple++)
+                {
+                    ProcessLog = "Item name: " + dfsUtilities.Items[_dataClass.itemNumberList[nMultiple] - 1].Name + ", multiplier: " + _dataClass.multiplierList[nMultiple].ToString();
+                    _logger.Log(ProcessLog);
+                }
+
+                for (int nStep = 0; nStep < dfsUtilities.tAxis_nTSteps; nStep++)
+                {
+                    for (int nItem = 0; nItem < _dataClass.itemNumberList.Count; nItem++)
+                    {
+                        for (int nValue = 0; nValue < dfsDataMultiple[nStep][nItem].Length; nValue++)
                         {
-                            // multiplierList is indexed by position in itemNumberList, so the two
-                            // lists must be the same length and in the same order; for example,
-                            // item 3 selected first with multiplier 2 turns 1.5 into 3.0.
-                            dfsDataMultiple[nStep][nItem][nValue] = dfsDataMultiple[nStep][nItem][nValue] * _dataClass.multiplierList[nItem];
-                        }
-                        else
-                        {
-                            dfsDataMultiple[nStep][nItem][nValue] = dfsDataMultiple[nStep][nItem][nValue];
+                            // Values equal to the file's delete value are left as they are, so missing
+                            // data stays missing instead of becoming a scaled number.
+                            if (dfsDataMultiple[nStep][nItem][nValue] != dfsUtilities.delVal)
+                            {
+                                // multiplierList is indexed by position in itemNumberList, so the two
+                                // lists must be the same length and in the same order; for example,
+                                // item 3 selected first with multiplier 2 turns 1.5 into 3.0.
+                                dfsDataMultiple[nStep][nItem][nValue] = dfsDataMultiple[nStep][nItem][nValue] * _dataClass.multiplierList[nItem];
+                            }
+                            else
+                            {
+                                dfsDataMultiple[nStep][nItem][nValue] = dfsDataMultiple[nStep][nItem][nValue];
+                            }
                         }
                     }
                 }
-            }
-            ProcessLog = "Writing data.";
-            _logger.Log(ProcessLog);
-            // Steps are written from the last one back to the first, which reverses the time
-            // order; WriteDynData gets the step index, but the data goes out in the order of these
-            // calls.
-            for (int nStep = dfsUtilities.tAxis_nTSteps - 1; nStep >= 0; nStep--)
-            {
-                // Item order within a step must match the order used when reading, since each
-                // write carries only the step and the values.
-                for (int nItem = 0; nItem < _dataClass.itemNumberList.Count; nItem++)
+                ProcessLog = "Writing data.";
+                _logger.Log(ProcessLog);
+                // Steps are written from the last one back to the first, which reverses the time
+                // order; WriteDynData gets the step index, but the data goes out in the order of these
+                // calls.
+                for (int nStep = dfsUtilities.tAxis_nTSteps - 1; nStep >= 0; nStep--)
                 {
-                    outputDfsUtilities.WriteDynData(nStep, dfsDataMultiple[nStep][nItem]);
+                    // Item order within a step must match the order used when reading, since each
+                    // write carries only the step and the values.
+                    for (int nItem = 0; nItem < _dataClass.itemNumberList.Count; nItem++)
+                    {
+                        outputDfsUtilities.WriteDynData(nStep, dfsDataMultiple[nStep][nItem]);
+                    }
                 }
             }
-            // Called only after all steps are written; no output is closed on an exception before
-            // this point.
-            outputDfsUtilities.DestroyHeader();
+            finally
+            {
+                outputDfsUtilities.DestroyHeader();
+            }
             ProcessLog = "Completed.";
             _logger.Log(ProcessLog);
             return true;
@@ -174,80 +188,85 @@ namespace DfsReverse
             string pfsFileName = Path.Combine(Path.GetDirectoryName(_dataClass.inputFileName),Path.GetFileNameWithoutExtension(_dataClass.inputFileName) + "_dfsreverse.pfs");
             pfsUtil.WritePFS(_dataClass, pfsFileName);
             ProcessLog = "Creating PFS file. " + pfsFileName;
-            // Setting label text here runs on the worker thread, not the UI thread.
-            _progressLabel.Text = ProcessLog;
+            SetProgressLabel(ProcessLog);
             _logger.Log(ProcessLog);
 
             DfsUtilities dfsUtilities = new DfsUtilities();
             dfsUtilities.ReadDfsFile(_dataClass.inputFileName);
             ProcessLog = "Reading dfs file. " + _dataClass.inputFileName;
-            _progressLabel.Text = ProcessLog;
+            SetProgressLabel(ProcessLog);
             _logger.Log(ProcessLog);
 
             DfsUtilities outputDfsUtilities = null;
             outputDfsUtilities = dfsUtilities.Clone();
             outputDfsUtilities.WriteToFile(_dataClass.outputFileName);
 
-            List<List<float[]>> dfsData = new List<List<float[]>>();
-            List<List<float[]>> dfsDataMultiple = new List<List<float[]>>();
-            ProcessLog = "Number of items. " + _dataClass.itemNumberList.Count;
-            _progressLabel.Text = ProcessLog;
-            _logger.Log(ProcessLog);
-
-            float[] dfsDataTemp;
-            double dfsTime;
-            for (int nStep = 0; nStep < dfsUtilities.tAxis_nTSteps; nStep++)
+            try
             {
-                List<float[]> dynItemData = new List<float[]>();
-                for (int nItem = 0; nItem < _dataClass.itemNumberList.Count; nItem++)
-                {
-                    dfsUtilities.ReadDynData(nStep, _dataClass.itemNumberList[nItem], out dfsDataTemp, out dfsTime);
-                    dynItemData.Add(dfsDataTemp);
-                }
-                dfsData.Add(dynItemData);
-            }
-            ProcessLog = "Aggregating data.";
-            _progressLabel.Text = ProcessLog;
-            _logger.Log(ProcessLog);
-            for (int nMultiple = 0; nMultiple < _dataClass.itemNumberList.Count; nMultiple++)
-            {
-                ProcessLog = "Item name: " + dfsUtilities.Items[nMultiple].Name + ", multiplier: " + _dataClass.multiplierList[nMultiple].ToString();
-                _progressLabel.Text = ProcessLog;
+                List<List<float[]>> dfsData = new List<List<float[]>>();
+                List<List<float[]>> dfsDataMultiple = new List<List<float[]>>();
+                ProcessLog = "Number of items. " + _dataClass.itemNumberList.Count;
+                SetProgressLabel(ProcessLog);
                 _logger.Log(ProcessLog);
-            }
-            dfsDataMultiple = dfsData;
-            for (int nStep = 0; nStep < dfsUtilities.tAxis_nTSteps; nStep++)
-            {
-                for (int nItem = 0; nItem < _dataClass.itemNumberList.Count; nItem++)
+
+                float[] dfsDataTemp;
+                double dfsTime;
+                for (int nStep = 0; nStep < dfsUtilities.tAxis_nTSteps; nStep++)
                 {
-                    for (int nValue = 0; nValue < dfsDataMultiple[nStep][nItem].Length; nValue++)
+                    List<float[]> dynItemData = new List<float[]>();
+                    for (int nItem = 0; nItem < _dataClass.itemNumberList.Count; nItem++)
                     {
-                        if (dfsDataMultiple[nStep][nItem][nValue] != dfsUtilities.delVal)
+                        dfsUtilities.ReadDynData(nStep, _dataClass.itemNumberList[nItem], out dfsDataTemp, out dfsTime);
+                        dynItemData.Add(dfsDataTemp);
+                    }
+                    dfsData.Add(dynItemData);
+                }
+                ProcessLog = "Aggregating data.";
+                SetProgressLabel(ProcessLog);
+                _logger.Log(ProcessLog);
+                for (int nMultiple = 0; nMultiple < _dataClass.itemNumberList.Count; nMultiple++)
+                {
+                    ProcessLog = "Item name: " + dfsUtilities.Items[_dataClass.itemNumberList[nMultiple] - 1].Name + ", multiplier: " + _dataClass.multiplierList[nMultiple].ToString();
+                    SetProgressLabel(ProcessLog);
+                    _logger.Log(ProcessLog);
+                }
+                dfsDataMultiple = dfsData;
+                for (int nStep = 0; nStep < dfsUtilities.tAxis_nTSteps; nStep++)
+                {
+                    for (int nItem = 0; nItem < _dataClass.itemNumberList.Count; nItem++)
+                    {
+                        for (int nValue = 0; nValue < dfsDataMultiple[nStep][nItem].Length; nValue++)
                         {
-                            dfsDataMultiple[nStep][nItem][nValue] = dfsDataMultiple[nStep][nItem][nValue] * _dataClass.multiplierList[nItem];
-                        }
-                        else
-                        {
-                            dfsDataMultiple[nStep][nItem][nValue] = dfsDataMultiple[nStep][nItem][nValue];
+                            if (dfsDataMultiple[nStep][nItem][nValue] != dfsUtilities.delVal)
+                            {
+                                dfsDataMultiple[nStep][nItem][nValue] = dfsDataMultiple[nStep][nItem][nValue] * _dataClass.multiplierList[nItem];
+                            }
+                            else
+                            {
+                                dfsDataMultiple[nStep][nItem][nValue] = dfsDataMultiple[nStep][nItem][nValue];
+                            }
                         }
                     }
                 }
-            }
-            ProcessLog = "Writing data.";
-            _progressLabel.Text = ProcessLog;
-            _logger.Log(ProcessLog);
-            for (int nStep = dfsUtilities.tAxis_nTSteps - 1; nStep >= 0; nStep--)
-            {
-                for (int nItem = 0; nItem < _dataClass.itemNumberList.Count; nItem++)
+                ProcessLog = "Writing data.";
+                SetProgressLabel(ProcessLog);
+                _logger.Log(ProcessLog);
+                for (int nStep = dfsUtilities.tAxis_nTSteps - 1; nStep >= 0; nStep--)
                 {
-                    outputDfsUtilities.WriteDynData(nStep, dfsDataMultiple[nStep][nItem]);
+                    for (int nItem = 0; nItem < _dataClass.itemNumberList.Count; nItem++)
+                    {
+                        outputDfsUtilities.WriteDynData(nStep, dfsDataMultiple[nStep][nItem]);
+                    }
+                    // With 4 steps, writing step 3 reports 25 and writing step 0 reports 100, so
+                    // progress always ends at 100.
+                    double percentProgress = ((double)(dfsUtilities.tAxis_nTSteps - nStep) / dfsUtilities.tAxis_nTSteps) * 100;
+                    worker.ReportProgress(Convert.ToInt32(percentProgress));  //using progress percents if Worker
                 }
-                // With 4 steps, writing step 3 reports 25 and writing step 0 reports 100, so
-                // progress always ends at 100.
-                double percentProgress = ((double)(dfsUtilities.tAxis_nTSteps - nStep) / dfsUtilities.tAxis_nTSteps) * 100;
-                worker.ReportProgress(Convert.ToInt32(percentProgress));  //using progress percents if Worker
             }
-            outputDfsUtilities.DestroyHeader();
+            finally
+            {
+                outputDfsUtilities.DestroyHeader();
+            }
         }
         /// <summary>
         /// Only a successful run hides the bar; cancel and error leave it and report through the

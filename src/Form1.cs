@@ -137,6 +137,11 @@ namespace DfsReverse
         {
             try
             {
+                // A run is still going on newData and newBtUtil, which must not change under it.
+                if (backgroundWorker1.IsBusy)
+                {
+                    return;
+                }
                 if (string.IsNullOrWhiteSpace(newData.outputFileName))
                 {
                     toolStripStatusLabel1.Text = "Set output file error - No output file is selected.";
@@ -259,14 +264,13 @@ namespace DfsReverse
                     toolStripStatusLabel1.Text = "Read input file error - Not a valid DFS file.";
                     return;
                 }
-                // Run needs both names. The output name itself is only checked when Run is
-                // clicked.
-                BtnRun.Enabled = !string.IsNullOrWhiteSpace(OutputFilename.Text);
-
                 newData.inputFileName = InputFilename.Text;
                 toolStripStatusLabel1.Text = "Reading " + InputFilename.Text;
                 itemList = this.newBtUtil.ReadItems(newData);
                 GrdMultipliers.DataSource = itemList;
+                // Run needs both names and the items of this input. The output name itself is only
+                // checked when Run is clicked.
+                BtnRun.Enabled = !string.IsNullOrWhiteSpace(OutputFilename.Text);
                 toolStripStatusLabel1.Text = "Reading " + InputFilename.Text + " successful.";
             }
             catch (Exception ex)

@@ -59,11 +59,13 @@ public class FormTests : IDisposable
         Assert.Equal("Flow", Grid.Rows[1].Cells["ItemName"].Value);
         Assert.Equal(2, Grid.Rows[1].Cells["ItemNumber"].Value);
         Assert.Equal(1f, Grid.Rows[0].Cells["ItemMultiplier"].Value);
+        _form.Controls["OutputFilename"].Text = "result";
 
         _form.Controls["InputFilename"].Text = Path.Combine(_folder, "flow.txt");
         Assert.Equal("Read input file error - Not a valid DFS file.", Status);
         _form.Controls["InputFilename"].Text = Path.Combine(_folder, "missing.dfs2");
         Assert.StartsWith("Read input file error. (", Status);
+        Assert.False(_form.Controls["BtnRun"].Enabled);
         _form.Controls["InputFilename"].Text = " ";
         Assert.Equal("Read input file error - No input file is selected.", Status);
     }
@@ -86,10 +88,15 @@ public class FormTests : IDisposable
     [Fact]
     public void RunWritesReversedScaledOutputBesideTheInput()
     {
+        // As under a debugger: the worker may not touch the controls.
+        Control.CheckForIllegalCrossThreadCalls = true;
         string input = WriteInput();
         _form.Controls["InputFilename"].Text = input;
         _form.Controls["OutputFilename"].Text = "result";
         Grid.Rows[1].Cells["ItemMultiplier"].Value = 2f;
+        ((Button)_form.Controls["BtnRun"]).PerformClick();
+        // A second click while the run goes on is ignored: it changes neither output nor settings.
+        Grid.Rows[1].Cells["ItemMultiplier"].Value = 3f;
         ((Button)_form.Controls["BtnRun"]).PerformClick();
 
         Stopwatch watch = Stopwatch.StartNew();
