@@ -86,8 +86,7 @@ namespace DfsReverse
             ProcessLog = "Reading dfs file. " + _dataClass.inputFileName;
             _logger.Log(ProcessLog);
 
-            DfsUtilities outputDfsUtilities = null;
-            outputDfsUtilities = dfsUtilities.Clone();
+            DfsUtilities outputDfsUtilities = dfsUtilities.Clone();
             outputDfsUtilities.WriteToFile(dataClass.outputFileName);
 
             try
@@ -197,8 +196,7 @@ namespace DfsReverse
             SetProgressLabel(ProcessLog);
             _logger.Log(ProcessLog);
 
-            DfsUtilities outputDfsUtilities = null;
-            outputDfsUtilities = dfsUtilities.Clone();
+            DfsUtilities outputDfsUtilities = dfsUtilities.Clone();
             outputDfsUtilities.WriteToFile(_dataClass.outputFileName);
 
             try

@@ -28,7 +28,7 @@ namespace DfsReverse
             {
                 try
                 {
-                    string pfsfilePath = (string)args[0];
+                    string pfsfilePath = args[0];
                     Console.WriteLine("Processing...");
                     PfsUtil pfsUtil = new PfsUtil();
                     Console.WriteLine("Reading PFS file ... "+ pfsfilePath);
